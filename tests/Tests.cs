@@ -1,0 +1,20 @@
+#:package xunit.v3@3.2.2
+#:project ../src
+using DD.SysDev.Architecture;
+using ParametersManager.Valorizations.Parameters;
+using Xunit;
+
+public class EthernetModbusUploadDeviceTests
+{
+    const string Scanner = "MDL#DeviceParameters|CFG#Ethernet|PRM#IOSACT";
+
+    [Theory]
+    [InlineData(true, "False,False,A=1,True")]
+    [InlineData(false, "False,False,A=1")]
+    public void DownloadsWithIOScannerOff(bool active, string writes)
+    {
+        var brick = new DeviceBrick([new Parameter(Scanner, active), new Parameter("A", 1)], []);
+        new ValleDor.OB.Ethernet.DeviceServices.EthernetModbusUploadDevice(brick).Execute();
+        Assert.Equal(writes, string.Join(",", brick.Device).Replace(Scanner + "=", ""));
+    }
+}
