@@ -1,4 +1,4 @@
-// Stand-in for the DTM framework that hosts this DTM; a brick's Device stands for the drive: the writes it took.
+// Stand-in for the DTM framework and the drive; a brick's Device keeps the writes.
 using System.Collections.Generic;
 using ParametersManager.Valorizations.Parameters;
 
@@ -14,7 +14,7 @@ namespace ParametersManager.Valorizations.Parameters
     public class Parameter(string path, object value) : IParameter
     {
         public string Path => path;
-        public Parameter GetAttribute(string name) => name == "Value" ? this : null;
+        public Parameter GetAttribute(string name) => this;
         public object AsObject() => value;
         public void ChangeFrom(object source, object newValue) => value = newValue;
     }

@@ -15,7 +15,7 @@ namespace ValleDor.OB.DeviceServices
             serviceTools.Connect();
             Owner.ParametersManager.ForEach(serviceTools.DownloadOneParameter);
             serviceTools.Disconnect();
-            return new object[0];
+            return [];
         }
     }
 
