@@ -11,10 +11,11 @@ public class EthernetModbusUploadDeviceTests
     [Theory]
     [InlineData(true, "False,False,A=1,True")]
     [InlineData(false, "False,False,A=1")]
-    public void DownloadsWithIOScannerOff(bool active, string writes)
+    [InlineData(true, "False,False,True", true)]
+    public void DownloadsWithIOScannerOff(bool active, string writes, bool fails = false)
     {
-        var brick = new DeviceBrick([new Parameter(Scanner, active), new Parameter("A", 1)], []);
-        new ValleDor.OB.Ethernet.DeviceServices.EthernetModbusUploadDevice(brick).Execute();
+        var brick = new DeviceBrick([new Parameter(Scanner, active), fails ? null : new Parameter("A", 1)], []);
+        Assert.Equal(fails, Record.Exception(() => new ValleDor.OB.Ethernet.DeviceServices.EthernetModbusUploadDevice(brick).Execute()) != null);
         Assert.Equal(writes, string.Join(",", brick.Device).Replace(Scanner + "=", ""));
     }
 }

@@ -41,18 +41,21 @@ namespace ValleDor.OB.Ethernet.DeviceServices
             serviceTools.Disconnect();
 
             //EthernetModbus download
-            object[] result = base.DoExecute(arguments);
-
-            //if initial state, reactivate IOScanner
-            if (initialIOScannerState)
+            try
             {
-                IOScannerAttribut.ChangeFrom(this, true);
-                serviceTools.Connect();
-                serviceTools.DownloadOneParameter(IOScannerParameter);
-                serviceTools.Disconnect();
+                return base.DoExecute(arguments);
             }
-
-            return result;
+            finally
+            {
+                //if initial state, reactivate IOScanner
+                if (initialIOScannerState)
+                {
+                    IOScannerAttribut.ChangeFrom(this, true);
+                    serviceTools.Connect();
+                    serviceTools.DownloadOneParameter(IOScannerParameter);
+                    serviceTools.Disconnect();
+                }
+            }
         }
     }
 }
